@@ -464,8 +464,8 @@ namespace RdlcRptGen
 				ChartSeriesMember = AddElement(ChartMembers2, "ChartMember", null);
 				XmlElement ChartGroup = AddElement(ChartSeriesMember, "Group", null);
 				ChartGroup.Attributes.Append(doc.CreateAttribute("Name")).Value = "Chart1_SeriesGroup1";
-				AddElement(AddElement(ChartGroup, "GroupExpressions", null), "GroupExpression", "=Fields!" + _ChartSeries + ".Value");
-				AddElement(ChartSeriesMember, "Label", "=Fields!" + _ChartSeries + ".Value");
+				AddElement(AddElement(ChartGroup, "GroupExpressions", null), "GroupExpression", "=Fields!" + _ChartSeries.Replace(" ", "_") + ".Value");
+				AddElement(ChartSeriesMember, "Label", "=Fields!" + _ChartSeries.Replace(" ", "_") + ".Value");
 			} 
 			
 			// -----------------------------------------------------------------------
@@ -485,13 +485,13 @@ namespace RdlcRptGen
 			
 			
 			for (int i = 0; i < _ReportDataTable.Columns.Count; i++) {
-				// Field names in the definition use underscores instead of spaces. The same
-				// underscored name is used as the DataField and to look up the table column.
+				// Field names in the definition use underscores instead of spaces. The DataField and
+				// the type come from the table column under its real name.
 				string sLabel = _ReportDataTable.Columns[i].ColumnName.Replace(" ", "_");    // has to have to _ instead of a space in the dataset
 				XmlElement Field = AddElement(DsFields, "Field", null);
 				Field.Attributes.Append(doc.CreateAttribute("Name")).Value = sLabel.Replace(" ", "_");
-				AddElement(Field, "DataField", sLabel);
-				AddElement(Field, "rd:TypeName", _ReportDataTable.Columns[sLabel].DataType.ToString());
+				AddElement(Field, "DataField", _ReportDataTable.Columns[i].ColumnName);
+				AddElement(Field, "rd:TypeName", _ReportDataTable.Columns[i].DataType.ToString());
 			}
 			
 			
@@ -500,11 +500,9 @@ namespace RdlcRptGen
 			//---------------------------------------
 			for (int i = 0; i < ChartDataPointsList.Count; i++) {
 				string sLabel = ChartDataPointsList[i].Replace(" ", "_");
-				// With no grouping field, "NONE" is stored so that the comparison below has a
-				// non-null value. The value stays in the field afterwards.
-				if (_ChartGrpField == null) _ChartGrpField = "NONE";
-				// The category grouping field is never also plotted as a series.
-				if (sLabel != _ChartGrpField.Replace(" ", "_")) {
+				// The category grouping field is never also plotted as a series. With no grouping
+				// field, "NONE" stands in for it in the comparison only.
+				if (sLabel != (_ChartGrpField ?? "NONE").Replace(" ", "_")) {
 					// Chart points and series should not be the grouping fields in RDL files
 					if (_ChartSeries != null) {
 						// Multiple Points and Series 
@@ -545,7 +543,7 @@ namespace RdlcRptGen
 					AddElement(ChartDataLabel, "Style", null);
 					if (!(_NoLabel)) {
 						AddElement(ChartDataLabel, "Label", ChrtFld);
-						AddElement(ChartDataLabel, "Visible", "true");
+						AddElement(ChartDataLabel, "Visible", _ShowDataPntLbl.ToString().ToLower());
 					}
 					AddElement(ChartDataPoint0, "Style", null);
 					AddElement(AddElement(ChartDataPoint0, "ChartMarker", null), "Style", null);
@@ -1307,13 +1305,10 @@ namespace RdlcRptGen
 					XmlElement ActParam = AddElement(AddElement(ActInfo, "Parameters", null), "Parameter", null);
 					ActParam.Attributes.Append(doc.CreateAttribute("Name")).Value = _DrillDwnFilterByField.Replace(" ", "_");
 					AddElement(ActParam, "Value", "=Fields!" + _DrillDwnFilterByField.Replace(" ", "_") + ".Value");
+					// Only the linked column is underlined.
+					AddElement(cellStyle1, "TextDecoration", "Underline");
 				}
 			}
-			
-			// Underlining applies to every column whenever a drill field is set, not only to the
-			// linked column.
-			if (_DrillDwnField != null)
-				AddElement(cellStyle1, "TextDecoration", "Underline");
 
 			// HTML markup is applied only to string cells, and only when no drill-through is
 			// configured.
@@ -1488,9 +1483,16 @@ namespace RdlcRptGen
 			FieldListAdded = true;
 			// Clear Lists in case user calls AddReportFields again....
 			FieldNameList.Clear();
+			ColumnAlignList = new List<string>();
+			ColumnFmtList = new List<string>();
 
+			// Each column gets what AddReportColumns(FieldName) gives it: left alignment, the
+			// type-derived format and its name as caption. SetColumnWidth measures the widths.
 			for (int i = 0; i < _ReportDataTable.Columns.Count; i++) {
 				FieldNameList.Add(_ReportDataTable.Columns[i].ColumnName);
+				ColumnAlignList.Add("Left");
+				ColumnFmtList.Add(null);
+				_ReportDataTable.Columns[i].Caption = _ReportDataTable.Columns[i].ColumnName;
 			}
 		}
 		
@@ -1587,10 +1589,18 @@ namespace RdlcRptGen
 				_excelName = _ServerMapPathFile.Replace(".rdlc", ".xls");
 			}
 			
-			// Only the PDF flag is taken from the arguments. The bPrint argument is not read here.
 			_PrintToPDF = bPDF;
 			_ReportViewerObj = ReportViewerObj;
 			BindShowRpt();
+			// With bPrint, the bound report is rendered as EMF pages and sent to the default
+			// printer.
+			if (bPrint) {
+				if (_ReportViewerObj.GetType().ToString() == "Microsoft.Reporting.WinForms.ReportViewer")
+					Export(((Microsoft.Reporting.WinForms.ReportViewer)_ReportViewerObj).LocalReport);
+				else
+					Export(((Microsoft.Reporting.WebForms.ReportViewer)_ReportViewerObj).LocalReport);
+				Print();
+			}
 		}
 		
 		
