@@ -1553,8 +1553,8 @@ namespace RdlcRptGen
 				// 160-pixel column becomes (160 / 80) * 72 = 144pt.
 				double PointWidth = (double.Parse(ColumnWidthList[i]) / 80) * 72;
 				// A width that measures zero becomes "1pt" so the tablix column still gets a
-				// positive width.
-				ColumnWidthList[i] = PointWidth != 0 ? (PointWidth + colAdder).ToString() + "pt" : "1pt";
+				// positive width. RDL sizes take a dot, whatever the culture.
+				ColumnWidthList[i] = PointWidth != 0 ? (PointWidth + colAdder).ToString(System.Globalization.CultureInfo.InvariantCulture) + "pt" : "1pt";
 				for (int j = 0; j < RptTotalFLdList.Count; j++) {
 					// Columns that carry a report total are raised to at least 72pt (one inch), so
 					// the bold Sum value has room.

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -92,7 +93,14 @@ namespace RdlcRptGen.Tests
 		public void EveryColumnWhenNoneIsChosen()
 		{
 			string path = Rdl.TempPath("all.rdlc");
-			new RdlcGenClass(Rdl.Table()).GenerateRdl(path);
+			// Measured widths are fractional points; a comma culture must not write them with a comma.
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try {
+				new RdlcGenClass(Rdl.Table()).GenerateRdl(path);
+			} finally {
+				CultureInfo.CurrentCulture = culture;
+			}
 			
 			XDocument x = XDocument.Load(path);
 			Assert.Equal(new[] { "Id", "Region", "Sales_Rep", "Unit_Price", "Qty", "Sold" }, Rdl.Names(x, "Field"));
